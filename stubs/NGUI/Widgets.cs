@@ -1,0 +1,62 @@
+// Stand-in for the NGUI widget kit: the members the game's scripts call, without drawing.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour
+{
+    public int width;
+    public int height;
+    public float alpha = 1f;
+
+    /// <summary>Sizes the widget to its texture; a widget with no texture of its own keeps its size.</summary>
+    public virtual void MakePixelPerfect() { }
+}
+
+public class UILabel : UIWidget
+{
+    public string text = "";
+}
+
+public class UISprite : UIWidget
+{
+    public string spriteName;
+}
+
+public class UI2DSprite : UIWidget
+{
+    public Sprite sprite2D;
+
+    public override void MakePixelPerfect()
+    {
+        if (sprite2D == null) return;
+        width = (int)sprite2D.rect.width;
+        height = (int)sprite2D.rect.height;
+    }
+}
+
+public class UITexture : UIWidget { }
+
+public class UIPanel : MonoBehaviour
+{
+    public int depth;
+    public int startingRenderQueue = 3000;
+}
+
+public class UIScrollView : MonoBehaviour
+{
+    /// <summary>Scrolls the content back to its start.</summary>
+    public void ResetPosition() { transform.localPosition = Vector3.zero; }
+}
+
+public class UIToggle : MonoBehaviour
+{
+    public bool value;
+
+    public void Set(bool state) { value = state; }
+}
+
+public class UITweener : MonoBehaviour { }
+public class TweenPosition : UITweener { }
+public class TweenRotation : UITweener { }
+public class TweenScale : UITweener { }
+public class TweenAlpha : UITweener { }

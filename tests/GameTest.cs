@@ -1,0 +1,47 @@
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts each test from an empty scene whose data folders are a fresh temp folder, under an
+/// English system language.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    private readonly string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    private readonly CultureInfo culture = CultureInfo.CurrentUICulture;
+
+    protected GameTest()
+    {
+        EngineHost.Reset(folder);
+        BillingService.Reset();
+        GameServer.Reset();
+        CrittercismAndroid.Reset();
+        UnityEngine.Random.InitState(7);
+        SetLanguage("en");
+    }
+
+    protected static void SetLanguage(string name)
+    {
+        CultureInfo.CurrentUICulture = new CultureInfo(name);
+    }
+
+    /// <summary>A child object under the parent, with a component, as a scene or prefab holds it.</summary>
+    protected static T Child<T>(GameObject parent, string name) where T : Component
+    {
+        var go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
+    }
+
+    public void Dispose()
+    {
+        EngineHost.Reset(folder);
+        CultureInfo.CurrentUICulture = culture;
+        Directory.Delete(folder, true);
+    }
+}
