@@ -65,10 +65,11 @@ public class TitleManager : MonoBehaviour
         SoundManager.instance.Initialize();
         SoundManager.instance.PlayBGM(eSound.TitleBGM);
 
-        SocialManager.instance.Login(DefineEnum.SocialType.GooglePlay);
-
-        // Cleared here so the touch button stays hidden until sign-in sets the flag again.
+        // Cleared before signing in so the touch button stays hidden until sign-in sets the flag
+        // again; a sign-in that answers at once has then already set it.
         DataManager.instance.bSignFlag = false;
+
+        SocialManager.instance.Login(DefineEnum.SocialType.GooglePlay);
 
         TextManager.instance.TextInitialize();
 
