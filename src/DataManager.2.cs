@@ -299,14 +299,14 @@ public partial class DataManager : MonoBehaviour
 
                 _reader = new BinaryReader(_cryptoReadStream);
             }
-            // 4. 실시간 백업 파일이 서버 데이터 저장 키를 사용하지 않는 버전의 경우
+            // 4. 캐시에 복사된 실시간 백업 파일: SaveDataFile 이 서버 데이터 저장 키로 쓴다
             else if (Util.instance.ExistsFileData("RealSaveData.Data"))
             {
                 _fileStream = new FileStream(Application.temporaryCachePath + "/RealSaveData.Data", FileMode.Open);
 
                 DESCryptoServiceProvider _decryption = new DESCryptoServiceProvider();
-                _decryption.Key = System.Text.Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
-                _decryption.IV = System.Text.Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
+                _decryption.Key = System.Text.Encoding.ASCII.GetBytes(m_sFileDataEncryptionKeyUpVerion);
+                _decryption.IV = System.Text.Encoding.ASCII.GetBytes(m_sFileDataEncryptionKeyUpVerion);
 
                 _cryptoReadStream = new CryptoStream(_fileStream, _decryption.CreateDecryptor(), CryptoStreamMode.Read);
 

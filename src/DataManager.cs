@@ -352,6 +352,7 @@ public partial class DataManager : MonoBehaviour
                 Util.instance.CopyFile(Application.persistentDataPath + "/SaveData.Data",
                     Application.persistentDataPath + "/RealSaveData.Data");
 
+                SaveBackupDataCount++;
                 if (SaveBackupDataCount > 5)
                 {
                     Util.instance.CopyFileEx(Application.persistentDataPath + "/RealSaveData.Data",
@@ -400,8 +401,8 @@ public partial class DataManager : MonoBehaviour
                 fStreamRead = new FileStream(Application.temporaryCachePath + "/RealSaveData.Data", FileMode.Open);
                 DESCryptoServiceProvider dDesProvider = new DESCryptoServiceProvider();
 
-                dDesProvider.Key = System.Text.Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
-                dDesProvider.IV = System.Text.Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
+                dDesProvider.Key = System.Text.Encoding.ASCII.GetBytes(m_sFileDataEncryptionKeyUpVerion);
+                dDesProvider.IV = System.Text.Encoding.ASCII.GetBytes(m_sFileDataEncryptionKeyUpVerion);
 
                 Cs = new CryptoStream(fStreamRead, dDesProvider.CreateDecryptor(), CryptoStreamMode.Read);
                 bRead = new BinaryReader(Cs);
