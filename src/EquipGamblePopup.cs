@@ -23,9 +23,9 @@ public class EquipGamblePopup : HDPopup.PopupBase
         m_MeObject = gameObject;
         SetAppearAnimationType(DefineEnum.PopupAnimationType.Scale2);
 
-        // Random.Range with int arguments excludes the upper bound, so only the first three
-        // EquipmentType values (0, 1, 2) can be drawn.
-        eType = (DefineEnum.EquipmentType)Random.Range(0, 3);
+        // Random.Range with int arguments excludes the upper bound, so any of the four
+        // EquipmentType values (0 to 3) can be drawn.
+        eType = (DefineEnum.EquipmentType)Random.Range(0, 4);
         // m_nEquipIndex must be set before this popup initializes, since the drawn data is looked
         // up with it here.
         GambleData = DataManager.instance.GetEquipLocalData(eType, m_nEquipIndex);
