@@ -30,14 +30,6 @@ public abstract class GameTest : IDisposable
         CultureInfo.CurrentUICulture = new CultureInfo(name);
     }
 
-    /// <summary>A child object under the parent, with a component, as a scene or prefab holds it.</summary>
-    protected static T Child<T>(GameObject parent, string name) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go.GetComponent<T>() ?? go.AddComponent<T>();
-    }
-
     public void Dispose()
     {
         EngineHost.Reset(folder);
