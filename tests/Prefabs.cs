@@ -3,7 +3,7 @@ using UnityEngine;
 using static TitleScene;
 
 /// <summary>The popups' prefabs, built in code as the prefabs hold them.</summary>
-public static class Prefabs
+public static partial class Prefabs
 {
     static GameObject Popup(string name)
     {
@@ -58,5 +58,35 @@ public static class Prefabs
         }
         popup.MaterialCountLabel = new UILabel[6];
         for (int i = 0; i < 6; i++) popup.MaterialCountLabel[i] = Child<UILabel>(popup.gameObject, "Count" + i);
+    }
+}
+
+public static partial class Prefabs
+{
+    public static void FairyChangePopup()
+    {
+        GameObject cell = EngineHost.CreatePrefab("Cell/FairyCell", "FairyCell");
+        cell.AddComponent<UIWidget>().height = 100;
+        cell.AddComponent<FairyCellObject>();
+
+        GameObject prefab = EngineHost.CreatePrefab("Popup/FairyChangePopup", "FairyChangePopup");
+        UIPanel panel = prefab.AddComponent<UIPanel>();
+        panel.depth = 10;
+        FairyChangePopup popup = prefab.AddComponent<FairyChangePopup>();
+        popup.CellObject = cell;
+        popup.TitleLabel = Child<UILabel>(prefab, "TitleLabel");
+        popup.TextLabel = Child<UILabel>(prefab, "TextLabel");
+        popup.AbilityLabel = Child<UILabel>(prefab, "AbilityLabel");
+        popup.AbilityCommentLabel = Child<UILabel>(prefab, "AbilityCommentLabel");
+        popup.AbilityOnLabel = Child<UILabel>(prefab, "AbilityOnLabel");
+        popup.CellPanel = Child<UIPanel>(prefab, "CellPanel");
+        popup.CellPanel.gameObject.AddComponent<UIScrollView>();
+        popup.SkillSprite = new UISprite[5];
+        popup.SkillLabel = new UILabel[5];
+        for (int i = 0; i < 5; i++)
+        {
+            popup.SkillSprite[i] = Child<UISprite>(prefab, "SkillSprite" + i);
+            popup.SkillLabel[i] = Child<UILabel>(prefab, "SkillLabel" + i);
+        }
     }
 }
