@@ -90,3 +90,64 @@ public static partial class Prefabs
         }
     }
 }
+
+public static partial class Prefabs
+{
+    /// <summary>A popup prefab with the tweens and the BackgroundPanel child the store popups look up.</summary>
+    static T StorePopup<T>(string name) where T : PopupBase
+    {
+        GameObject prefab = Popup(name);
+        Child<TweenScale>(prefab, "Tween");
+        Child<Transform>(prefab, "BackgroundPanel");
+        return prefab.AddComponent<T>();
+    }
+
+    public static void GoldBuyPopup()
+    {
+        GoldBuyPopup popup = StorePopup<GoldBuyPopup>("GoldBuyPopup");
+        popup.GoldSprite = Child<Transform>(popup.gameObject, "GoldSprite");
+        popup.GoldLabel = Child<UILabel>(popup.gameObject, "GoldLabel");
+        popup.BackLight = Child<UITexture>(popup.gameObject, "BackLight").gameObject;
+        popup.CloseLabel = Child<UILabel>(popup.gameObject, "CloseLabel");
+    }
+
+    public static void GotoStorePopup()
+    {
+        GotoStorePopup popup = StorePopup<GotoStorePopup>("GotoStorePopup");
+        popup.TextLabel = Child<UILabel>(popup.gameObject, "TextLabel");
+        popup.GotoButtonLabel = Child<UILabel>(popup.gameObject, "GotoButtonLabel");
+        popup.CloseLabel = Child<UILabel>(popup.gameObject, "CloseLabel");
+    }
+
+    public static void HudleRewardPopup()
+    {
+        HudleRewardPopup popup = StorePopup<HudleRewardPopup>("HudleRewardPopup");
+        popup.TitleLabel = Child<UILabel>(popup.gameObject, "TitleLabel");
+        popup.RewardLabel = Child<UILabel>(popup.gameObject, "RewardLabel");
+        popup.TextLabel = Child<UILabel>(popup.gameObject, "TextLabel");
+    }
+
+    public static void PackagePopup()
+    {
+        PackagePopup popup = StorePopup<PackagePopup>("PackagePopup");
+        GameObject root = popup.gameObject;
+        popup.ProductSprite1 = Child<UISprite>(root, "ProductSprite1");
+        popup.ProductSprite2 = Child<UISprite>(root, "ProductSprite2");
+        popup.ProductSprite3 = Child<UISprite>(root, "ProductSprite3");
+        popup.TitleLabel = Child<UILabel>(root, "TitleLabel");
+        popup.PackageTitleLabel = Child<UILabel>(root, "PackageTitleLabel");
+        popup.SaleCostLabel = Child<UILabel>(root, "SaleCostLabel");
+        popup.PackageCommentLabel = Child<UILabel>(root, "PackageCommentLabel");
+        popup.LeftTopSprite = Child<UISprite>(root, "LeftTopSprite");
+        popup.CenterRebonSprite = Child<Transform>(root, "CenterRebonSprite").gameObject;
+        popup.LowCostCommentSprite = Child<Transform>(root, "LowCostCommentSprite").gameObject;
+        popup.LowCostCommentSprite.SetActive(false);
+        popup.GetLabel = Child<UILabel>(root, "GetLabel");
+        popup.BackLight = Child<Transform>(root, "BackLight").gameObject;
+        popup.LeftTopRebonLabel = Child<UILabel>(root, "LeftTopRebonLabel");
+        popup.CostBackground = Child<Transform>(root, "CostBackground").gameObject;
+        popup.CostBackgroundKR = Child<Transform>(root, "CostBackgroundKR").gameObject;
+        popup.PrevCostLabelKR = Child<UILabel>(root, "PrevCostLabelKR");
+        popup.SaleCostLabelKR = Child<UILabel>(root, "SaleCostLabelKR");
+    }
+}
