@@ -7,15 +7,10 @@ using Xunit;
 
 public class EquipmentTests : GameTest
 {
-    static T Create<T>(PopupType type) where T : Component
-    {
-        return PopupManager.instance.CreatePopup(type, PopupAddType.Overlap).GetComponent<T>();
-    }
-
     [Fact]
     public void A_draw_is_charged_in_gold_or_magic_stones_down_to_zero()
     {
-        Prefabs.EquipBuyPopup();
+        Prefabs.Popup<EquipBuyPopup>();
         DataManager data = DataManager.instance;
 
         data.m_nGold = data.m_nBuyEquipCost;
@@ -36,8 +31,8 @@ public class EquipmentTests : GameTest
     [Fact]
     public void A_draw_without_enough_gold_shows_the_text_popup_and_charges_nothing()
     {
-        Prefabs.EquipBuyPopup();
-        Prefabs.TextPopup();
+        Prefabs.Popup<EquipBuyPopup>();
+        Prefabs.Popup<TextPopup>();
         DataManager data = DataManager.instance;
         data.m_nGold = data.m_nBuyEquipCost - 1;
         PopupManager.instance.eEquipmentBuymethod = EquipmentBuyPaymentType.Gold;

@@ -15,7 +15,7 @@ public class FairyTests : GameTest
         data.vAttackerFairyInfo[2].ePurchaseState = FairyState.Purchase;
         data.vAttackerFairyInfo[3].ePurchaseState = FairyState.Use;
 
-        FairyChangePopup popup = PopupManager.instance.CreatePopup(PopupType.FairyChangePopup, PopupAddType.Overlap).GetComponent<FairyChangePopup>();
+        FairyChangePopup popup = Create<FairyChangePopup>(PopupType.FairyChangePopup);
         Assert.Equal(11, popup.CellPanel.depth);
         Assert.Equal(3020, popup.CellPanel.startingRenderQueue);
         Assert.Equal(-287f, popup.transform.localPosition.y);
@@ -49,7 +49,7 @@ public class FairyTests : GameTest
         Prefabs.FairyChangePopup();
         DataManager.instance.vHealerFairyInfo[5].ePurchaseState = FairyState.Purchase;
 
-        FairyChangePopup popup = PopupManager.instance.CreatePopup(PopupType.FairyChangePopup, PopupAddType.Overlap).GetComponent<FairyChangePopup>();
+        FairyChangePopup popup = Create<FairyChangePopup>(PopupType.FairyChangePopup);
         popup.DataSetting(FairyType.Healer);
 
         Assert.Equal("Healing fairies", popup.TitleLabel.text);

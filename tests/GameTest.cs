@@ -25,6 +25,11 @@ public abstract class GameTest : IDisposable
         SetLanguage("en");
     }
 
+    protected static T Create<T>(DefineEnum.PopupType type) where T : Component
+    {
+        return HDPopup.PopupManager.instance.CreatePopup(type, DefineEnum.PopupAddType.Overlap).GetComponent<T>();
+    }
+
     protected static void SetLanguage(string name)
     {
         CultureInfo.CurrentUICulture = new CultureInfo(name);

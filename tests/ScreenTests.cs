@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using DefineEnum;
 using HDPopup;
 using UnityEngine;
@@ -89,8 +88,7 @@ public class ScreenTests : GameTest
         var go = new GameObject(typeof(T).Name);
         go.SetActive(false);
         T screen = go.AddComponent<T>();
-        foreach (FieldInfo field in typeof(T).GetFields().Where(f => f.FieldType == typeof(UILabel)))
-            field.SetValue(screen, TitleScene.Child<UILabel>(go, field.Name));
+        Prefabs.Wire(screen);
         go.SetActive(true);
         EngineHost.RunFrame();
         return screen;
@@ -124,7 +122,7 @@ public class ScreenTests : GameTest
         TitleScene.Child<Transform>(prefab, "BackgroundPanel");
         prefab.AddComponent<ExamplePopup>();
 
-        ExamplePopup popup = PopupManager.instance.CreatePopup(PopupType.ExamplePopup, PopupAddType.Overlap).GetComponent<ExamplePopup>();
+        ExamplePopup popup = Create<ExamplePopup>(PopupType.ExamplePopup);
 
         Assert.Same(popup.GetComponent<UIPanel>(), popup.m_Panel);
         Assert.Same(popup.gameObject, popup.m_MeObject);

@@ -7,11 +7,6 @@ using Xunit;
 
 public class StoreTests : GameTest
 {
-    static T Create<T>(PopupType type) where T : Component
-    {
-        return PopupManager.instance.CreatePopup(type, PopupAddType.Overlap).GetComponent<T>();
-    }
-
     [Fact]
     public void Gold_purchase_adds_the_last_waves_gold_times_the_store_rate_and_closes_after_the_ceremony()
     {
@@ -37,8 +32,8 @@ public class StoreTests : GameTest
     [Fact]
     public void Go_to_store_opens_the_store_tab_shows_the_tabs_and_closes_every_popup()
     {
-        Prefabs.GotoStorePopup();
-        Prefabs.TextPopup();
+        Prefabs.Popup<GotoStorePopup>();
+        Prefabs.Popup<TextPopup>();
         var main = new GameObject("GameManager");
         GameManager gm = main.AddComponent<GameManager>();
         gm.StoreToggleObject = main.AddComponent<UIToggle>();
@@ -61,7 +56,7 @@ public class StoreTests : GameTest
     [Fact]
     public void Each_stage_reward_kind_lands()
     {
-        Prefabs.HudleRewardPopup();
+        Prefabs.Popup<HudleRewardPopup>();
         DataManager data = DataManager.instance;
         HudleRewardPopup popup = Create<HudleRewardPopup>(PopupType.HudleRewardPopup);
         Assert.Equal("Stage reward", popup.TitleLabel.text);
@@ -140,7 +135,7 @@ public class StoreTests : GameTest
     public void Buying_unpaid_shows_the_failure_text_and_grants_nothing()
     {
         Prefabs.PackagePopup();
-        Prefabs.TextPopup();
+        Prefabs.Popup<TextPopup>();
         PackagePopup popup = Create<PackagePopup>(PopupType.PackagePopup);
         PackageProductData package = Package(0);
         popup.PackageSetting(package);
