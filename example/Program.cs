@@ -56,11 +56,8 @@ public static class Program
             Console.WriteLine("[title] touch button " + (title.ButtonSprite.activeInHierarchy ? "shown, scale " + title.ButtonSprite.transform.localScale : "hidden"));
         }
         ExitPopup popup = UnityEngine.Object.FindObjectOfType<ExitPopup>();
-        if (popup != null)
-        {
-            Console.WriteLine("[exit popup] " + popup.ExitTopLabel.text + " | " + popup.ExitTextLabel.text + " | " + popup.ExitBottomLabel.text
-                + " | [" + popup.ExitButtonLabel.text + "] [" + popup.ExitCancelLabel.text + "]");
-        }
+        Console.WriteLine(popup == null ? "[exit popup] not shown" : "[exit popup] " + popup.ExitTopLabel.text + " | " + popup.ExitTextLabel.text
+            + " | " + popup.ExitBottomLabel.text + " | [" + popup.ExitButtonLabel.text + "] [" + popup.ExitCancelLabel.text + "]");
         Console.WriteLine("[scenes loaded] " + (EngineHost.LoadedScenes.Count == 0 ? "none" : string.Join(", ", EngineHost.LoadedScenes)));
     }
 }

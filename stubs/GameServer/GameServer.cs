@@ -10,7 +10,9 @@ public static class GameServer
     public static Dictionary<string, string> Send(string api, Dictionary<string, string> fields)
     {
         Received.Add(new KeyValuePair<string, Dictionary<string, string>>(api, fields));
-        Debug.Log("Server: " + api + " received");
+        var shown = new List<string>();
+        foreach (KeyValuePair<string, string> field in fields) shown.Add(field.Key + "=" + field.Value);
+        Debug.Log("Server: " + api + " received (" + string.Join(", ", shown) + ")");
         if (api == "RegistPushToken")
         {
             string token;
