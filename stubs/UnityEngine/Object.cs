@@ -313,26 +313,22 @@ namespace UnityEngine
 
         internal void RefreshState(bool objectActive)
         {
-            if (!objectActive || !enabled)
-            {
-                if (!objectActive) coroutines.Clear();
-                if (enableCalled)
-                {
-                    enableCalled = false;
-                    Call("OnDisable");
-                }
-                return;
-            }
-            if (!awoken)
+            if (objectActive && !awoken)
             {
                 awoken = true;
                 Call("Awake");
                 if (destroyed || !gameObject.activeInHierarchy) return;
             }
-            if (!enableCalled)
+            if (!objectActive) coroutines.Clear();
+            if (objectActive && enabled && !enableCalled)
             {
                 enableCalled = true;
                 Call("OnEnable");
+            }
+            else if ((!objectActive || !enabled) && enableCalled)
+            {
+                enableCalled = false;
+                Call("OnDisable");
             }
         }
 
