@@ -27,6 +27,9 @@ public class StoreTests : GameTest
         popup.CompleteButtonClick();
         Assert.Null(Object.FindObjectOfType<GoldBuyPopup>());
         Assert.Equal(23000, data.m_nGold);
+
+        data.m_nLastPlayWave = 9;
+        Assert.Equal(75 + 150, data.GetLastWaveTotalGold());
     }
 
     [Fact]
@@ -109,6 +112,7 @@ public class StoreTests : GameTest
         Assert.Equal("32.99$", popup.SaleCostLabelKR.text);
         Assert.Equal(string.Format(HDTextLanguage.TextManager.instance.GetText("Popup_PackageProductText"), 100, 50000, 30, DataManager.instance.GetPackageStatUpgradeCost()),
             popup.PackageCommentLabel.text);
+        Assert.Equal(186 * 15 + 186 * 5 * 15, DataManager.instance.GetPackageStatUpgradeCost());
     }
 
     [Fact]
@@ -177,6 +181,7 @@ public class StoreTests : GameTest
         Assert.Equal(FairyState.Purchase, data.vAttackerFairyInfo[4].ePurchaseState);
         Assert.Equal(FairyState.Purchase, data.vHealerFairyInfo[2].ePurchaseState);
         Assert.True(data.m_bChangeCharacterStatRefreshFlag);
+        Assert.True(data.m_vNewButtonActive[GameNewButtonUIType.CHARACTER]);
         Assert.True(package.bPackageBuyFlag);
         Assert.False(data.m_bGamePauseFlag);
         Assert.Equal(1f, Time.timeScale);
