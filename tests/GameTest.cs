@@ -13,7 +13,8 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     private readonly string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-    private readonly CultureInfo culture = CultureInfo.CurrentUICulture;
+    private readonly CultureInfo culture = CultureInfo.CurrentCulture;
+    private readonly CultureInfo uiCulture = CultureInfo.CurrentUICulture;
 
     protected GameTest()
     {
@@ -32,13 +33,14 @@ public abstract class GameTest : IDisposable
 
     protected static void SetLanguage(string name)
     {
-        CultureInfo.CurrentUICulture = new CultureInfo(name);
+        CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo(name);
     }
 
     public void Dispose()
     {
         EngineHost.Reset(folder);
-        CultureInfo.CurrentUICulture = culture;
+        CultureInfo.CurrentCulture = culture;
+        CultureInfo.CurrentUICulture = uiCulture;
         Directory.Delete(folder, true);
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for the NGUI widget kit: the members the game's scripts call, without drawing.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour

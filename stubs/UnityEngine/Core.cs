@@ -17,8 +17,8 @@ namespace UnityEngine
 
     public static class Time
     {
-        /// <summary>The player runs at a fixed 60 frames a second.</summary>
         public static float timeScale = 1f;
+        /// <summary>The player runs at a fixed 60 frames a second.</summary>
         public static float deltaTime { get { return timeScale / 60f; } }
         public static float fixedDeltaTime = 0.02f;
     }
