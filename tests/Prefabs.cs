@@ -18,13 +18,16 @@ public static class Prefabs
         }
     }
 
-    /// <summary>A popup prefab: a panel, a tween and a BackgroundPanel child, and the popup's own fields wired.</summary>
+    /// <summary>
+    /// A popup prefab: a panel, a tween waiting to be played and a BackgroundPanel child, and the
+    /// popup's own fields wired.
+    /// </summary>
     public static T Popup<T>() where T : PopupBase
     {
         string name = typeof(T).Name;
         GameObject prefab = EngineHost.CreatePrefab("Popup/" + name, name);
         prefab.AddComponent<UIPanel>().depth = 10;
-        Child<TweenScale>(prefab, "Tween");
+        Child<TweenScale>(prefab, "Tween").enabled = false;
         Child<Transform>(prefab, "BackgroundPanel");
         T popup = prefab.AddComponent<T>();
         Wire(popup);

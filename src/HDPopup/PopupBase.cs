@@ -5,8 +5,9 @@ namespace HDPopup
 {
     /// <summary>
     /// Base of every popup. The engine's callbacks run the popup's hooks: InitializePopup on Awake,
-    /// StartPopup on Start, EnablePopup and DisablePopup with activation, UpdatePopup and
-    /// LateUpdatePopup every frame; PopupManager calls CreateInit once the popup is created.
+    /// StartPopup on Start after the appear animation is started, EnablePopup and DisablePopup with
+    /// activation, UpdatePopup and LateUpdatePopup every frame; PopupManager calls CreateInit once
+    /// the popup is created and stacked.
     /// </summary>
     public abstract class PopupBase : MonoBehaviour
     {
@@ -21,7 +22,7 @@ namespace HDPopup
         protected PopupAnimationType m_eAppearAnimationType;
 
         private void Awake()        { InitializePopup(); }
-        private void Start()        { StartPopup(); }
+        private void Start()        { PlayAppearAnimation(); StartPopup(); }
         private void OnEnable()     { EnablePopup(); }
         private void OnDisable()    { DisablePopup(); }
         private void Update()       { UpdatePopup(); }
@@ -46,6 +47,19 @@ namespace HDPopup
         protected void SetAppearAnimationType(PopupAnimationType type)
         {
             m_eAppearAnimationType = type;
+        }
+
+        /// <summary>
+        /// Plays the animation chosen with SetAppearAnimationType on the popup's own tween: Scale2
+        /// plays m_TweenScale, Left plays m_TweenPosition. A popup without that tween just appears.
+        /// </summary>
+        private void PlayAppearAnimation()
+        {
+            UITweener tween = m_eAppearAnimationType == PopupAnimationType.Left ? (UITweener)m_TweenPosition : m_TweenScale;
+            if (tween != null)
+            {
+                tween.PlayForward();
+            }
         }
 
         public void ClosePopup()

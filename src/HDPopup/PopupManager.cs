@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using DefineEnum;
 
@@ -45,7 +46,10 @@ namespace HDPopup
             m_PopupRoot = new GameObject("PopupRoot");
         }
 
-        /// <summary>Overlap puts the new popup over those already open.</summary>
+        /// <summary>
+        /// Overlap puts the new popup over those already open (the first popup of a scene keeps its
+        /// prefab depth), then calls its CreateInit.
+        /// </summary>
         public GameObject CreatePopup(PopupType type, PopupAddType addType)
         {
             GameObject popupObject = Instantiate(Resources.Load("Popup/" + type) as GameObject);
@@ -56,9 +60,36 @@ namespace HDPopup
             }
 
             PopupBase popup = popupObject.GetComponent<PopupBase>();
+            if (addType == PopupAddType.Overlap)
+            {
+                PlaceAbove(popupObject);
+            }
             m_vPopupList.Add(popup);
             popup.CallCreateInit();
             return popupObject;
+        }
+
+        /// <summary>
+        /// Moves the new popup's panels, keeping their places relative to its own panel, so that
+        /// this panel is one depth and 20 render queue places above every open popup's panels.
+        /// </summary>
+        private void PlaceAbove(GameObject popupObject)
+        {
+            m_vPopupList.RemoveAll(popup => popup == null);
+            UIPanel[] openPanels = m_vPopupList.SelectMany(popup => popup.GetComponentsInChildren<UIPanel>(true)).ToArray();
+            UIPanel[] panels = popupObject.GetComponentsInChildren<UIPanel>(true);
+            if (openPanels.Length == 0 || panels.Length == 0)
+            {
+                return;
+            }
+
+            int depthShift = openPanels.Max(panel => panel.depth) + 1 - panels[0].depth;
+            int queueShift = openPanels.Max(panel => panel.startingRenderQueue) + 20 - panels[0].startingRenderQueue;
+            foreach (UIPanel panel in panels)
+            {
+                panel.depth += depthShift;
+                panel.startingRenderQueue += queueShift;
+            }
         }
 
         public GameObject CreateTextPopup(string text, PopupAddType addType)

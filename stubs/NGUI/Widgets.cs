@@ -54,8 +54,39 @@ public class UIToggle : MonoBehaviour
     public void Set(bool state) { value = state; }
 }
 
-public class UITweener : MonoBehaviour { }
-public class TweenPosition : UITweener { }
+/// <summary>While enabled, moves its transform from `from` to `to` over `duration` seconds of real time, then disables itself.</summary>
+public class UITweener : MonoBehaviour
+{
+    public float duration = 1f;
+    private float factor;
+
+    /// <summary>Plays on from where the tween stands.</summary>
+    public void PlayForward() { enabled = true; }
+
+    private void Update()
+    {
+        factor = System.Math.Min(1f, factor + Time.unscaledDeltaTime / duration);
+        Sample(factor);
+        if (factor >= 1f) enabled = false;
+    }
+
+    protected virtual void Sample(float factor) { }
+}
+
+public class TweenPosition : UITweener
+{
+    public Vector3 from, to;
+
+    protected override void Sample(float factor) { transform.localPosition = Vector3.Lerp(from, to, factor); }
+}
+
 public class TweenRotation : UITweener { }
-public class TweenScale : UITweener { }
+
+public class TweenScale : UITweener
+{
+    public Vector3 from = Vector3.one, to = Vector3.one;
+
+    protected override void Sample(float factor) { transform.localScale = Vector3.Lerp(from, to, factor); }
+}
+
 public class TweenAlpha : UITweener { }

@@ -20,6 +20,7 @@ namespace UnityEngine
         public static float timeScale = 1f;
         /// <summary>The player runs at a fixed 60 frames a second.</summary>
         public static float deltaTime { get { return timeScale / 60f; } }
+        public static float unscaledDeltaTime { get { return 1f / 60f; } }
         public static float fixedDeltaTime = 0.02f;
     }
 
@@ -80,6 +81,11 @@ namespace UnityEngine
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
+        {
+            return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
+        }
 
         public override string ToString()
         {

@@ -131,6 +131,15 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            var found = new List<T>();
+            if (!includeInactive && !activeInHierarchy) return found.ToArray();
+            found.AddRange(components.OfType<T>());
+            foreach (Transform child in transform.children) found.AddRange(child.gameObject.GetComponentsInChildren<T>(includeInactive));
+            return found.ToArray();
+        }
+
         /// <summary>Calls the named method on every script of this object, with the argument if it takes one.</summary>
         public void SendMessage(string methodName, object value = null)
         {
@@ -228,6 +237,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 
         internal Component Clone()
         {
