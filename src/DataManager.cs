@@ -428,6 +428,7 @@ public partial class DataManager : MonoBehaviour
             if (fStreamRead == null)
             {
                 LoadDataFileCompleteFlag = true;
+                return;
             }
         }
         catch (Exception e)

@@ -166,10 +166,15 @@ public class SaveTests : GameTest
     }
 
     [Fact]
-    public void Without_a_save_the_load_finishes_with_the_defaults()
+    public void Without_a_save_the_load_finishes_with_the_defaults_and_no_read_error()
     {
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
         DataManager data = DataManager.instance;
+        Console.SetOut(console);
 
+        Assert.DoesNotContain(" : End", log.ToString());
         Assert.True(data.LoadDataFileCompleteFlag);
         Assert.Equal(0, data.m_nGold);
         Assert.Equal(1, data.m_nHeroAttLevel);
