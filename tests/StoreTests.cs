@@ -132,7 +132,7 @@ public class StoreTests : GameTest
         popup.PackageSetting(fairies);
         Assert.Equal("\\\u20a93,000", popup.SaleCostLabel.text);
         Assert.Equal("ui_package_19", popup.ProductSprite1.spriteName);
-        Assert.Equal("4 fairies", popup.PackageCommentLabel.text);
+        Assert.Equal("Fairy No. 4", popup.PackageCommentLabel.text);
     }
 
     [Fact]
