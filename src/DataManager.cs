@@ -140,6 +140,7 @@ public partial class DataManager : MonoBehaviour
         {
             Debug.Log(e.Message + " : Create file was fail");
             FileSaveExceptionFlag = true;
+            m_bNowSavingFlag = false;
             return;
         }
 
@@ -340,6 +341,7 @@ public partial class DataManager : MonoBehaviour
         {
             Debug.Log(e.Message + " : Create file was fail");
             FileSaveExceptionFlag = true;
+            m_bNowSavingFlag = false;
             return;
         }
         finally

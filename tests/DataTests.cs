@@ -133,6 +133,19 @@ public class SaveTests : GameTest
     }
 
     [Fact]
+    public void A_save_that_failed_does_not_stop_the_next_one()
+    {
+        DataManager data = DataManager.instance;
+        Directory.Delete(Application.persistentDataPath, true);
+        data.SaveDataFile();
+        Directory.CreateDirectory(Application.persistentDataPath);
+
+        data.SaveDataFile();
+
+        Assert.True(File.Exists(Persistent("RealSaveData.Data")));
+    }
+
+    [Fact]
     public void BackUpReadDataFile_falls_back_to_the_cache_copy()
     {
         DataManager data = DataManager.instance;
