@@ -105,8 +105,8 @@ public class EquipGamblePopup : HDPopup.PopupBase
     }
 
     /// <summary>
-    /// Builds the text shown after an item is broken down, comparing the base stat with the
-    /// equipped item's stat.
+    /// Breaks the item down: raises the base stat of its kind by one level, and builds the text
+    /// that shows that stat before and after, beside the equipped item's stat.
     /// </summary>
     void SetDeactivateMode()
     {
@@ -115,8 +115,7 @@ public class EquipGamblePopup : HDPopup.PopupBase
         MentString.Append("멋져요!\n\n");
         MentString.Append(GambleData.strName);
 
-        // The before and after lines use the same calls, so their numbers differ only if the data
-        // already changed by the time this runs.
+        // The stat rises between the before and after lines, so the after line shows the new value.
         switch (eType)
         {
             case DefineEnum.EquipmentType.Weapon:
@@ -125,6 +124,7 @@ public class EquipGamblePopup : HDPopup.PopupBase
                 MentString.Append(DataManager.instance.GetHeroStatToLevel(DefineEnum.HeroStatType.Att));
                 MentString.Append(" + 장비 공격력 ");
                 MentString.Append(DataManager.instance.GetEquipAbility((int)eType));
+                DataManager.instance.CharacterStatLevelUp(DefineEnum.HeroStatType.Att, 1);
                 MentString.Append("\n현재 : 기본 공격력 + [ff0000]");
                 MentString.Append(DataManager.instance.GetHeroStatToLevel(DefineEnum.HeroStatType.Att));
                 MentString.Append("[-]");
@@ -137,6 +137,7 @@ public class EquipGamblePopup : HDPopup.PopupBase
                 MentString.Append(DataManager.instance.GetHeroStatToLevel(DefineEnum.HeroStatType.Hp));
                 MentString.Append(" + 장비 체력 ");
                 MentString.Append(DataManager.instance.GetEquipAbility((int)eType));
+                DataManager.instance.CharacterStatLevelUp(DefineEnum.HeroStatType.Hp, 1);
                 MentString.Append("\n현재 : 기본 체력 + [ff0000]");
                 MentString.Append(DataManager.instance.GetHeroStatToLevel(DefineEnum.HeroStatType.Hp));
                 MentString.Append("[-]");
@@ -149,6 +150,7 @@ public class EquipGamblePopup : HDPopup.PopupBase
                 MentString.Append(DataManager.instance.GetHeroStatToLevel(DefineEnum.HeroStatType.Def));
                 MentString.Append(" + 장비 방어력 ");
                 MentString.Append(DataManager.instance.GetEquipAbility((int)eType));
+                DataManager.instance.CharacterStatLevelUp(DefineEnum.HeroStatType.Def, 1);
                 MentString.Append("\n현재 : 기본 방어력 + [ff0000]");
                 MentString.Append(DataManager.instance.GetHeroStatToLevel(DefineEnum.HeroStatType.Def));
                 MentString.Append("[-]");
@@ -163,6 +165,7 @@ public class EquipGamblePopup : HDPopup.PopupBase
                 MentString.Append(DataManager.instance.GetHeroStatToLevel());
                 MentString.Append(" + 장비 치명타 ");
                 MentString.Append(DataManager.instance.GetEquipAbility((int)eType));
+                DataManager.instance.CharacterStatLevelUp(DefineEnum.HeroStatType.CtPower, 1);
                 MentString.Append("\n현재 : 기본 치명타 + [ff0000]");
                 MentString.Append(DataManager.instance.GetHeroStatToLevel());
                 MentString.Append("[-]");

@@ -68,14 +68,18 @@ public class EquipmentTests : GameTest
         data.m_bEquipStatRefreshFlag = false;
 
         var drawn = new System.Collections.Generic.Dictionary<EquipmentType, EquipGamblePopup>();
+        int helmets = 0;
         for (int i = 0; i < 60 && drawn.Count < 4; i++)
         {
             EquipGamblePopup popup = Create<EquipGamblePopup>(PopupType.EquipGamblePopup);
-            drawn[popup.eType] = popup;
+            drawn.TryAdd(popup.eType, popup);
+            if (popup.eType == EquipmentType.Helmet) helmets++;
         }
         Assert.Equal(4, drawn.Count);
         EquipGamblePopup helmet = drawn[EquipmentType.Helmet];
         Assert.Contains("분해 전 : 기본 치명타 + 1.5", helmet.MentLabel.text);
+        Assert.Contains("현재 : 기본 치명타 + [ff0000]1.8", helmet.MentLabel.text);
+        Assert.Equal(1 + helmets, data.m_nHeroCriticalLevel);
         Assert.Contains(" + 장비 치명타 120", helmet.MentLabel.text);
         Assert.True(helmet.WasteOkButtonObject.activeSelf);
         Assert.False(helmet.UseButtonObject.activeSelf);
