@@ -50,9 +50,9 @@ public class ButtonAnimationScript : MonoBehaviour
 		
 		while(ButtonProcessFlag)
 		{
-			// Uses the fixed step per frame, so the timing depends on the frame rate rather than
-			// real time.
-			m_fAnimationTime += Time.fixedDeltaTime;
+			// Advances by each frame's real time, so the durations hold at any frame rate, and
+			// while the game is paused.
+			m_fAnimationTime += Time.unscaledDeltaTime;
 			switch(eState)
 			{
 			case eButtonState.Press:

@@ -53,7 +53,7 @@ public class GoldBuyPopup : PopupBase
         float time = 0.0f;
         while (time < 1.0f)
         {
-            time += Time.fixedDeltaTime;
+            time += Time.unscaledDeltaTime;
             yield return null;
         }
 
@@ -70,7 +70,7 @@ public class GoldBuyPopup : PopupBase
 
         while (time < 3.0f)
         {
-            time += Time.fixedDeltaTime;
+            time += Time.unscaledDeltaTime;
             yield return null;
         }
         DataManager.instance.GoldBuyCompleteFlag = false;
@@ -82,8 +82,8 @@ public class GoldBuyPopup : PopupBase
         float time = 0.0f;
         while (time < 4.0f)
         {
-            time += Time.fixedDeltaTime;
-            BackLight.transform.Rotate(new Vector3(0, 0, -1 * 20 * Time.fixedDeltaTime));
+            time += Time.unscaledDeltaTime;
+            BackLight.transform.Rotate(new Vector3(0, 0, -1 * 20 * Time.unscaledDeltaTime));
 
             if (time >= 3.0f)
             {

@@ -74,7 +74,7 @@ public class PackagePopup : PopupBase
 
     protected override void UpdatePopup()
     {
-        BackLight.transform.Rotate(new Vector3(0, 0, -1 * 20 * Time.fixedDeltaTime));
+        BackLight.transform.Rotate(new Vector3(0, 0, -1 * 20 * Time.unscaledDeltaTime));
     }
 
 

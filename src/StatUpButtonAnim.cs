@@ -54,9 +54,9 @@ public class StatUpButtonAnim : MonoBehaviour {
 		
 		while(ButtonProcessFlag)
 		{
-			// Advances by the fixed step on every frame, not by frame time, so the animation speed
-			// follows the frame rate.
-			m_fAnimationTime += Time.fixedDeltaTime;
+			// Advances by each frame's real time, so the durations hold at any frame rate, and
+			// while the game is paused.
+			m_fAnimationTime += Time.unscaledDeltaTime;
 			switch(eState)
 			{
 			case eButtonState.Press:

@@ -109,9 +109,8 @@ public class TitleManager : MonoBehaviour
 
         while (true)
         {
-            // Advances by the fixed step each frame, so the cycle length follows the frame rate
-            // rather than real time.
-            LateTime += Time.fixedDeltaTime;
+            // Advances by each frame's real time, so the cycle keeps its length at any frame rate.
+            LateTime += Time.unscaledDeltaTime;
 
             if (IsActiveFlag == true)
             {

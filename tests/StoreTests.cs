@@ -16,13 +16,13 @@ public class StoreTests : GameTest
         GoldBuyPopup popup = Create<GoldBuyPopup>(PopupType.GoldBuyPopup);
 
         Assert.Equal("You got 23,000 gold!", popup.GoldLabel.text);
-        EngineHost.RunFrames(60);
+        EngineHost.RunFrames(61);
         Assert.Equal(23000, data.m_nGold);
         Assert.Equal(23000, data.m_nAccGold);
         popup.CompleteButtonClick();
         Assert.NotNull(Object.FindObjectOfType<GoldBuyPopup>());
 
-        EngineHost.RunFrames(150);
+        EngineHost.RunFrames(180);
         Assert.Equal(0f, popup.BackLight.GetComponent<UITexture>().alpha);
         popup.CompleteButtonClick();
         Assert.Null(Object.FindObjectOfType<GoldBuyPopup>());
