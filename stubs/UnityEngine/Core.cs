@@ -21,7 +21,6 @@ namespace UnityEngine
         /// <summary>The player runs at a fixed 60 frames a second.</summary>
         public static float deltaTime { get { return timeScale / 60f; } }
         public static float unscaledDeltaTime { get { return 1f / 60f; } }
-        public static float fixedDeltaTime = 0.02f;
     }
 
     public static class Input
