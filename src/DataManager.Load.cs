@@ -361,7 +361,7 @@ public partial class DataManager : MonoBehaviour
             m_nWatchAdCount = _reader.ReadInt32();
             m_nMonsterKillScore = _reader.ReadInt32();
             m_nLastPlayWave = _reader.ReadInt32();
-            m_nTotalLevel = Mathf.CeilToInt((float)m_nNowWave / 1000f);
+            m_nTotalLevel = Mathf.CeilToInt(m_nNowWave / 1000f);
             m_nHeroAttLevel = _reader.ReadInt32();
             m_nHeroSwordLevel = _reader.ReadInt32();
             m_nHeroHpLevel = _reader.ReadInt32();
@@ -650,7 +650,7 @@ public partial class DataManager : MonoBehaviour
             m_nWatchAdCount = _reader.ReadInt32();
             m_nMonsterKillScore = _reader.ReadInt32();
             m_nLastPlayWave = _reader.ReadInt32();
-            m_nTotalLevel = Mathf.CeilToInt((float)m_nNowWave / 1000f);
+            m_nTotalLevel = Mathf.CeilToInt(m_nNowWave / 1000f);
             m_nHeroAttLevel = _reader.ReadInt32();
             m_nHeroSwordLevel = _reader.ReadInt32();
             m_nHeroHpLevel = _reader.ReadInt32();

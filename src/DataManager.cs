@@ -465,7 +465,7 @@ public partial class DataManager : MonoBehaviour
             m_nWatchAdCount = bRead.ReadInt32();
             m_nMonsterKillScore = bRead.ReadInt32();
             m_nLastPlayWave = bRead.ReadInt32();
-            m_nTotalLevel = Mathf.CeilToInt((float)m_nNowWave / 1000f);
+            m_nTotalLevel = Mathf.CeilToInt(m_nNowWave / 1000f);
 
             m_nHeroAttLevel = bRead.ReadInt32();
             m_nHeroSwordLevel = bRead.ReadInt32();
@@ -578,7 +578,7 @@ public partial class DataManager : MonoBehaviour
             int sizeCount6 = bRead.ReadInt32();
             for (int i = 0; i < sizeCount6; i++)
             {
-                m_vStoreBuffData[i].fTime = (float)bRead.ReadInt32() * 0.001f;
+                m_vStoreBuffData[i].fTime = bRead.ReadInt32() * 0.001f;
                 m_vStoreBuffData[i].bUseFlag = bRead.ReadBoolean();
             }
 

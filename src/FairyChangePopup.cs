@@ -87,7 +87,7 @@ public class FairyChangePopup : HDPopup.PopupBase
                 CellObjectList = new List<GameObject>();
                 for (int i = 0; i < DataManager.instance.vAttackerFairyInfo.Count; i++)
                 {
-                    GameObject temp = Instantiate(CellObject) as GameObject;
+                    GameObject temp = Instantiate(CellObject);
                     temp.GetComponent<FairyCellObject>().DataSetting(eFairyType, i, this);
                     temp.SetActive(true);
                     temp.transform.parent = CellPanel.transform;
@@ -161,7 +161,7 @@ public class FairyChangePopup : HDPopup.PopupBase
                 CellObjectList = new List<GameObject>();
                 for (int i = 0; i < DataManager.instance.vHealerFairyInfo.Count; i++)
                 {
-                    GameObject temp = Instantiate(CellObject) as GameObject;
+                    GameObject temp = Instantiate(CellObject);
                     temp.GetComponent<FairyCellObject>().DataSetting(eFairyType, i, this);
                     temp.SetActive(true);
                     temp.transform.parent = CellPanel.transform;
