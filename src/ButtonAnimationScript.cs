@@ -33,7 +33,7 @@ public class ButtonAnimationScript : MonoBehaviour
 	/// <summary>
 	/// Counts running ButtonProcess coroutines so OnClick does not start a second one.
 	/// </summary>
-	private int Count;
+	private int ButtonProcessCount;
 	
 	void Start () {
 		buttonTransform = gameObject.transform;
@@ -116,7 +116,7 @@ public class ButtonAnimationScript : MonoBehaviour
 		
 		// Reached when the flag clears, either at the end of the bounce or on release, and resets
 		// the scale to 1.
-		Count--;
+		ButtonProcessCount--;
 		buttonTransform.localScale = new Vector3(1f, 1f, 0f);						
 				
 		eFadeState = eFade.None;
@@ -132,7 +132,7 @@ public class ButtonAnimationScript : MonoBehaviour
 			m_fAnimationTime = 0f;
 			ButtonProcessFlag = true;
 			StartCoroutine(ButtonProcess());
-			Count++;
+			ButtonProcessCount++;
 			eState = eButtonState.Press;			
 		}
 		else if(!isPressed)
@@ -153,11 +153,11 @@ public class ButtonAnimationScript : MonoBehaviour
 		m_fAnimationTime = 0f;
 		m_fBackupButtonSize = buttonTransform.localScale.x;
 		// If a press already started a coroutine, setting the flag lets that loop carry the click.
-		if(!ButtonProcessFlag && Count == 0)
+		if(!ButtonProcessFlag && ButtonProcessCount == 0)
 		{
 			ButtonProcessFlag = true;
 			StartCoroutine(ButtonProcess());
-			Count++;
+			ButtonProcessCount++;
 		}
 		else
 		{

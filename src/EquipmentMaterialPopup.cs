@@ -207,8 +207,8 @@ public class EquipmentMaterialPopup : HDPopup.PopupBase
         /// <summary>
         /// 처음 룰렛의 수치를 초기화 하는 함수 각각의 움직임에 따라 (처음 Lerp용, 끝 Lerp용) 값을 리스트로 보관한다.
         /// </summary>
-        /// <param name="five">리스트 총 길이</param>
-    public void ListInitialize(float five)
+        /// <param name="fDistance">룰렛이 움직일 총 거리</param>
+    public void ListInitialize(float fDistance)
     {
         PercentList.Clear();
         float chackTime = 0;
@@ -233,12 +233,12 @@ public class EquipmentMaterialPopup : HDPopup.PopupBase
             }
 
             res.y = Mathf.Pow(end.y, chackTime);
-            end.y = Util.instance.getAccelRate(Mathf.Abs(five), 1f);
-            // The sign is flipped to match the sign of five, so dividing by five below always
-            // gives a positive fraction.
-            res.y = five > 0 ? res.y : res.y * -1;
+            end.y = Util.instance.getAccelRate(Mathf.Abs(fDistance), 1f);
+            // The sign is flipped to match the sign of fDistance, so dividing by fDistance below
+            // always gives a positive fraction.
+            res.y = fDistance > 0 ? res.y : res.y * -1;
             
-            acc = res.y / (five);
+            acc = res.y / (fDistance);
             PercentList.Add(acc);
         }
     }
@@ -288,9 +288,9 @@ public class EquipmentMaterialPopup : HDPopup.PopupBase
     /// <param name="index">보여줄 인덱스</param>
     private IEnumerator EquipmentMaterialRoulette(int ListCount, int index)
     {
-        float five = fFixHeight * ListCount * 5.0f;
+        float fDistance = fFixHeight * ListCount * 5.0f;
         
-        ListInitialize(five);
+        ListInitialize(fDistance);
 
         bool RouletteCompleteFlag = false;
         while (!RouletteCompleteFlag)
@@ -305,7 +305,7 @@ public class EquipmentMaterialPopup : HDPopup.PopupBase
                         for (int i = 0; i < EquipmentMaterialsTransform.Length; i++)
                         {
                           EquipmentMaterialsTransform[i].localPosition
-                            = new Vector3(0, (fFixHeight * i + PercentList[nowFrame] * five) + PositionAcc[i], 0);
+                            = new Vector3(0, (fFixHeight * i + PercentList[nowFrame] * fDistance) + PositionAcc[i], 0);
 
                             // A slot that goes past one slot height above the origin is moved back
                             // by the full strip length (four slots) so the strip wraps.
@@ -329,7 +329,7 @@ public class EquipmentMaterialPopup : HDPopup.PopupBase
                     for (int i = 0; i < EquipmentMaterialsTransform.Length; i++)
                     {
                         EquipmentMaterialsTransform[i].localPosition
-                          = new Vector3(0, (fFixHeight * i + 1 * five) + PositionAcc[i], 0);
+                          = new Vector3(0, (fFixHeight * i + 1 * fDistance) + PositionAcc[i], 0);
                         if (EquipmentMaterialsTransform[i].localPosition.y >= fFixHeight)
                         {
                             PositionAcc[i] -= fFixHeight * ListCount;
@@ -344,8 +344,8 @@ public class EquipmentMaterialPopup : HDPopup.PopupBase
                 case GambleState.End:
                     // The backward run covers five full strips minus index slots, so the chosen
                     // material is left at the origin.
-                    five = fFixHeight * ListCount * 5.0f - index * fFixHeight;
-                    ListInitialize(five);
+                    fDistance = fFixHeight * ListCount * 5.0f - index * fFixHeight;
+                    ListInitialize(fDistance);
                     float[] PositionAcc2 = new float[4];
 
                     for (int i = 0; i < 4; i++)
@@ -359,7 +359,7 @@ public class EquipmentMaterialPopup : HDPopup.PopupBase
                         for (int i = 0; i < EquipmentMaterialsTransform.Length; i++)
                         {
                             EquipmentMaterialsTransform[i].localPosition
-                              = new Vector3(0, (fFixHeight * i + PositionAcc2[i]) - PercentList[nowFrame] * five, 0);
+                              = new Vector3(0, (fFixHeight * i + PositionAcc2[i]) - PercentList[nowFrame] * fDistance, 0);
                             if (EquipmentMaterialsTransform[i].localPosition.y >= fFixHeight)
                             {
                                 PositionAcc2[i] -= fFixHeight * ListCount;

@@ -33,7 +33,7 @@ public class StatUpButtonAnim : MonoBehaviour {
 	/// <summary>
 	/// Number of ButtonProcess coroutines running; OnClick starts a new one only when this is zero.
 	/// </summary>
-	private int Count;
+	private int ButtonProcessCount;
 	
 	private bool PressUpgradeFlag;
 	
@@ -123,7 +123,7 @@ public class StatUpButtonAnim : MonoBehaviour {
 		
 		// Runs whenever the loop ends, including after OnPress(false) clears the flag, so the
 		// button always ends at scale 1.
-		Count--;
+		ButtonProcessCount--;
 		buttonTransform.localScale = new Vector3(1f, 1f, 0f);						
 				
 		eFadeState = eFade.None;
@@ -141,7 +141,7 @@ public class StatUpButtonAnim : MonoBehaviour {
 			m_fAnimationTime = 0f;
 			ButtonProcessFlag = true;
 			StartCoroutine(ButtonProcess());
-			Count++;
+			ButtonProcessCount++;
 			eState = eButtonState.Press;	
 			
 			if(isPressed)
@@ -199,11 +199,11 @@ public class StatUpButtonAnim : MonoBehaviour {
 		m_fBackupButtonSize = buttonTransform.localScale.x;
 		// A press may already have a coroutine running; then only the flag is set and that loop
 		// plays the click bounce.
-		if(!ButtonProcessFlag && Count == 0)
+		if(!ButtonProcessFlag && ButtonProcessCount == 0)
 		{
 			ButtonProcessFlag = true;
 			StartCoroutine(ButtonProcess());
-			Count++;
+			ButtonProcessCount++;
 		}
 		else
 		{
