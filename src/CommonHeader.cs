@@ -135,7 +135,7 @@ public class CommonHeader
 	public int			MonsterGoldMaxAcc = 25;
 	public int			MonsterHpAcc = 120;
 	/// <summary>
-	/// Per its own comment, the wave 1 delay; the 6_11 value covers waves 6 to 11.
+	/// Monster attack repeat delay for wave 1; the 6_11 value covers waves 6 to 11.
 	/// </summary>
 	public float		MonsterAttackRepeatValue1 = 0.3f;	//1웨이브용 딜레이값
 	public float		MonsterAttackRepeatValue6_11 = 0.15f;	//6웨이브~11웨이브용 딜레이값

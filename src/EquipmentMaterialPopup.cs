@@ -15,7 +15,7 @@ public class EquipmentMaterialPopup : HDPopup.PopupBase
     public UILabel[] MaterialCountLabel;
     public UIPanel CellPanel;
 
-    int materialRandomSeed;
+    int nMaterialIndex;
     enum GambleState
     {
         Start,
@@ -80,9 +80,9 @@ public class EquipmentMaterialPopup : HDPopup.PopupBase
     {
         // Picks one of four material types (0 to 3); the value serves as log detail, equipment
         // index and final roulette slot.
-        materialRandomSeed = Random.Range(0, 4);
+        nMaterialIndex = Random.Range(0, 4);
 
-        switch (materialRandomSeed)
+        switch (nMaterialIndex)
         {
             case 0:
                 HDLogger.Instance.Event(LogEventCategory.GEM, LogEventItem.PURCHASE_EQUIMENT_MATERIAL, LogEventDetail.EQUIPMENT_MATERIAL_WEAPON, 0);
@@ -101,11 +101,11 @@ public class EquipmentMaterialPopup : HDPopup.PopupBase
                 break;
         }
 
-        DefineStruct.EquipmentData LocalData = DataManager.instance.GetEquipToIndex(materialRandomSeed);
+        DefineStruct.EquipmentData LocalData = DataManager.instance.GetEquipToIndex(nMaterialIndex);
         // Amount lies from the need count up to but not including ten times it; for a need count
         // of 5 that gives 5 to 49.
         nResultCount = Random.Range(LocalData.nMaterialNeedCount, LocalData.nMaterialNeedCount * 10);
-        DataManager.instance.AddDropItem(materialRandomSeed, nResultCount); 
+        DataManager.instance.AddDropItem(nMaterialIndex, nResultCount); 
 
         for (int i = 0; i < EquipmentMaterialSprites.Length; i++)
         {
@@ -132,7 +132,7 @@ public class EquipmentMaterialPopup : HDPopup.PopupBase
         state = GambleState.Start;
         ingFlag = true;
         // The roulette is started with a slot count of 4, matching the four material types.
-        StartCoroutine(EquipmentMaterialRoulette(4, materialRandomSeed));
+        StartCoroutine(EquipmentMaterialRoulette(4, nMaterialIndex));
     }
 
     /// <summary>
@@ -185,7 +185,7 @@ public class EquipmentMaterialPopup : HDPopup.PopupBase
         }
         string materialText = string.Empty;
 
-        switch (materialRandomSeed)
+        switch (nMaterialIndex)
         {
             case 0:
                 materialText = HDTextLanguage.TextManager.instance.GetText("MaterialText_Weapon");
